@@ -13,7 +13,7 @@ public class blinking : MonoBehaviour {
 		// While the kart is nearly stopped during play, the hint toggles every whole second; for
 		// example, Time.time 4.3 gives 4, which is even, so it is shown. Otherwise it keeps its
 		// last state.
-		if (Kart.speed < 0.15f && GameUI.isPause==false && Kart.isGameOver==false && CameraAnimation.gameStart==true) {
+		if (Kart.speed < 0.15f && GameUI.isPause==false && Kart.isGameOver==false && GameUI.gameStart==true) {
 						if(timing % 2 == 0)
 								transform.GetComponent<GUITexture>().enabled = true;
 						else
