@@ -3,7 +3,6 @@
 // else. The start drives it through Engine.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -25,16 +24,12 @@ namespace UnityEngine {
 		internal static string prefsPath, next;
 		internal static int level;
 
-		/// <summary>A fresh engine: no levels or objects, time at 0 and scale 1, PlayerPrefs read anew from prefsFile.</summary>
+		/// <summary>A fresh engine before its first Load: no levels, time at 0 and scale 1, PlayerPrefs read anew from prefsFile.</summary>
 		public static void Reset (string prefsFile) {
-			foreach (var go in objects.ToArray ())
-				Object.Destroy (go);
 			levels.Clear ();
-			invokes.Clear ();
 			keys.Clear ();
 			axes.Clear ();
 			tap = null;
-			next = null;
 			quit = false;
 			prefsPath = prefsFile;
 			PlayerPrefs.prefs = null;
@@ -138,7 +133,7 @@ namespace UnityEngine {
 		}
 
 		public T AddComponent<T> () where T : Component, new() {
-			var c = new T { gameObject = this, name = name };
+			var c = new T { gameObject = this };
 			components.Add (c);
 			return c;
 		}
