@@ -56,6 +56,8 @@ public class GameUI : MonoBehaviour {
 				}
 				else {
 					Time.timeScale = 1;
+					audio.Play();
+					adBool = true;
 				}
 			}
 				
@@ -84,9 +86,9 @@ public class GameUI : MonoBehaviour {
 
 
 
-		// Any other stored value leaves the volume as last set, for example 0 from the pause
-		// button.
-		if (PlayerPrefs.GetString ("SoundOn") == "True") {
+		// While paused, or with any other stored value, the volume stays as last set, for example
+		// 0 from the pause button.
+		if (PlayerPrefs.GetString ("SoundOn") == "True" && !isPause) {
 			AudioListener.volume=1;
 		}
 		if (PlayerPrefs.GetString ("SoundOn") == "False") {

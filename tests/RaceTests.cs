@@ -50,7 +50,10 @@ public class RaceTests : Play {
 		Assert.Contains ("time scale 1", printed += Do ("click 900 430", "run 0.1", "show"));
 		printed += Do ("key Escape", "run 1");
 		Assert.Equal (2, Count (printed, "ad: unity show defaultZone"));
-		Assert.Contains ("time scale 1", Do ("key Escape", "run 0.04", "show"));
+		printed = Do ("key Escape", "run 0.04", "show", "show HUD", "key Escape", "run 0.04");
+		Assert.Contains ("time scale 1", printed);
+		Assert.Contains ("AudioSource on playing", printed);
+		Assert.Equal (1, Count (printed, "ad: unity show defaultZone"));
 	}
 
 	[Fact]
