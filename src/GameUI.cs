@@ -105,7 +105,7 @@ public class GameUI : MonoBehaviour {
 				
 			
 
-			// Each Invoke-free draw call grows the number by about 4 px in width and height and
+			// Each draw call grows the number by about 4 px in width and height and
 			// shifts it by about 2 px, because each counter is incremented four times per call.
 			if(countingStatus==false){
 			    if(Time.timeSinceLevelLoad > 2 && Time.timeSinceLevelLoad < 3)
