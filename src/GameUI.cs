@@ -149,11 +149,11 @@ public class GameUI : MonoBehaviour {
 					audio.PlayOneShot (RemTimeSound);
 				isLeftTimeAudio = false;
 
-				GUI.Label(new Rect(Screen.width*0.038f, Screen.height*0.095f, Screen.width*0.2f, Screen.height*0.2f), "" + textTime, guiSkin.customStyles[0]);
+				GUI.Label(new Rect(Screen.width*0.038f, Screen.height*0.095f, Screen.width*0.2f, Screen.height*0.2f), textTime, guiSkin.customStyles[0]);
 
 			}
 			else {
-				GUI.Label(new Rect(Screen.width*0.04f, Screen.height*0.082f, Screen.width*0.2f, Screen.height*0.2f), "" + textTime, guiSkin.customStyles[0]);
+				GUI.Label(new Rect(Screen.width*0.04f, Screen.height*0.082f, Screen.width*0.2f, Screen.height*0.2f), textTime, guiSkin.customStyles[0]);
 
 			}
 
